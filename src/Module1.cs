@@ -7,26 +7,22 @@ using System.Runtime.CompilerServices;
 using System.Resources;
 
 internal partial class Module1 {
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void delete(void* memory, ulong size);
+	internal static unsafe partial void delete(void* memory, ulong size);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void* @new(ulong size);
+	internal static unsafe partial void* @new(ulong size);
 
 	[DllImport("msvcrt.dll", EntryPoint = "_time64", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe long _time64(long* timer);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void PostError(Ellis.eErrorLevel level, int group, int code, char* arg1, char* arg2);
+	internal static unsafe partial void PostError(Ellis.eErrorLevel level, int group, int code, char* arg1, char* arg2);
 
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static extern unsafe bool IsExprSimpleMIKey(Ellis.ExprPacket* expr);
+	internal static unsafe partial bool IsExprSimpleMIKey(Ellis.ExprPacket* expr);
 
 	internal static unsafe bool FlatFileFactorySupported(FlatFileDatasourceFactory* factory) {
 		return true;
@@ -688,5 +684,78 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe void SPSetColumn(SPDataset* dataset, DSColumn* column) {
+	}
+
+	internal static unsafe partial void delete(void* memory, ulong size) {
+		NativeMemory.Free(memory);
+	}
+
+	internal static unsafe partial void* @new(ulong size) {
+		return NativeMemory.Alloc((nuint)size);
+	}
+
+	internal static unsafe partial void PostError(Ellis.eErrorLevel level, int group, int code, char* arg1, char* arg2) {
+		string line = level + " " + group + ":" + code;
+		if (arg1 != null) {
+			line += " " + new string(arg1);
+		}
+		if (arg2 != null) {
+			line += " " + new string(arg2);
+		}
+		Console.Error.WriteLine(line);
+	}
+
+	internal static unsafe partial bool IsExprSimpleMIKey(Ellis.ExprPacket* expr) {
+		return expr != null && expr->Text != null && new string(expr->Text).Trim().Equals("MI_Key", StringComparison.OrdinalIgnoreCase);
+	}
+
+	internal static unsafe RasterSearchLayer* ConstructRasterSearchLayer(RasterSearchLayer* layer, Ellis.MIDataset* dataset, Ellis.DAMBRSearch* mbrSearch, Ellis.GeoObject* geoObject) {
+		layer->Dataset = dataset;
+		layer->MbrSearch = mbrSearch;
+		layer->GeoObject = geoObject;
+		return layer;
+	}
+
+	internal static unsafe void CloseAccessor(DPAccessor* accessor) {
+		accessor->Closed = true;
+	}
+
+	internal static unsafe bool IsAccessorOpen(DPAccessor* accessor) {
+		return !accessor->Closed;
+	}
+
+	internal static unsafe void DSCursorRelease(DSCursor* cursor) {
+		cursor->Dataset = null;
+	}
+
+	internal static unsafe bool SetKeyRow(AdoNetKey* key, int rowId) {
+		key->RowId = rowId;
+		return true;
+	}
+
+	internal static unsafe bool SetKeyFromReader(ADONetCommandKey* key, MIAdoDotNetIDataReader* reader) {
+		System.Data.IDataReader source = (System.Data.IDataReader)reader->Reader.Target;
+		object[] values = new object[source.FieldCount];
+		source.GetValues(values);
+		if (key->Values.IsAllocated) {
+			key->Values.Free();
+		}
+		key->Values = GCHandle.Alloc(values);
+		return true;
+	}
+
+	internal static unsafe bool FlatFileColumnSetType(FlatFileColumn* column, Ellis.ALLTYPE_TYPE type) {
+		column->Type = type;
+		return true;
+	}
+
+	internal static unsafe bool FlatFileColumnSetWidth(FlatFileColumn* column, ulong width) {
+		column->Width = width;
+		return true;
+	}
+
+	internal static unsafe bool FlatFileColumnSetIndexName(FlatFileColumn* column, std.af* indexName) {
+		column->IndexName = indexName;
+		return true;
 	}
 }
