@@ -1,10 +1,5 @@
-using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
-using System.Runtime.ConstrainedExecution;
 using System.Security;
-using System.Security.Permissions;
-using System.Runtime.CompilerServices;
-using System.Resources;
 
 internal partial class Module1 {
 	[SuppressUnmanagedCodeSecurity]
