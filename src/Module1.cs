@@ -156,7 +156,7 @@ internal partial class Module1 {
 			constructed = true;
 		} finally {
 			if (!constructed) {
-				delete((void*)memory, 40ul);
+				delete(memory, 40ul);
 			}
 		}
 		*searchLayer = (DSSearchLayer*)layer;
