@@ -34,7 +34,7 @@ internal static class Example {
 		Console.WriteLine("record set open after close: " + Module1.AdoNetRecordSetIsOpen(&recordSet));
 
 		TransactionFlatFileColumn column = default;
-		std.af indexName;
+		std.wstring indexName;
 		bool columnSet = Module1.TransactionColumnSetType(&column, (Ellis.ALLTYPE_TYPE)1) && Module1.TransactionColumnSetWidth(&column, 32ul) && Module1.TransactionColumnSetIndexName(&column, &indexName);
 		Console.WriteLine("flat-file column set: " + columnSet + ", type " + (int)column.Column.Type + ", width " + column.Column.Width + ", index name kept " + (column.Column.IndexName == &indexName));
 

@@ -99,7 +99,7 @@ internal partial class Module1 {
 		return false;
 	}
 
-	internal static unsafe bool ImageBeginModify(ImageDataset* dataset, Ellis.MITableModify** modify, int modifyMask, std.dt* values, NativeBlock24Kappa* ordinalList) {
+	internal static unsafe bool ImageBeginModify(ImageDataset* dataset, Ellis.MITableModify** modify, int modifyMask, std.AllTypeVector* values, NativeBlock24Kappa* ordinalList) {
 		return false;
 	}
 
@@ -303,7 +303,7 @@ internal partial class Module1 {
 	internal static unsafe void DatasetSetColumns(MIDatasetImpl* dataset, NativeBlock24Kappa* columns) {
 	}
 
-	internal static unsafe bool DatasetCreateView(MIDatasetImpl* dataset, Ellis.MITable** table, char* alias, std.dx* columnList) {
+	internal static unsafe bool DatasetCreateView(MIDatasetImpl* dataset, Ellis.MITable** table, char* alias, std.ColumnVector* columnList) {
 		return false;
 	}
 
@@ -322,7 +322,7 @@ internal partial class Module1 {
 		return null;
 	}
 
-	internal static unsafe bool DatasetCreateCursor(MIDatasetImpl* dataset, Ellis.MISequentialCursor** cursor, std.dt* allTypes, NativeBlock24Alpha* columnList, Ellis.ExprPacket* rowExpr, Ellis.MIOrderBy* orderBy, uint* groupBy) {
+	internal static unsafe bool DatasetCreateCursor(MIDatasetImpl* dataset, Ellis.MISequentialCursor** cursor, std.AllTypeVector* allTypes, NativeBlock24Alpha* columnList, Ellis.ExprPacket* rowExpr, Ellis.MIOrderBy* orderBy, uint* groupBy) {
 		return false;
 	}
 
@@ -489,7 +489,7 @@ internal partial class Module1 {
 		return FlatFileColumnSetWidth((FlatFileColumn*)column, width);
 	}
 
-	internal static unsafe bool TransactionColumnSetIndexName(TransactionFlatFileColumn* column, std.af* indexName) {
+	internal static unsafe bool TransactionColumnSetIndexName(TransactionFlatFileColumn* column, std.wstring* indexName) {
 		return FlatFileColumnSetIndexName((FlatFileColumn*)column, indexName);
 	}
 
@@ -533,7 +533,7 @@ internal partial class Module1 {
 		return false;
 	}
 
-	internal static unsafe std.dx* IsamIndexColumns(DSISAMDefaultIndexCursor* cursor) {
+	internal static unsafe std.ColumnVector* IsamIndexColumns(DSISAMDefaultIndexCursor* cursor) {
 		return null;
 	}
 
@@ -570,7 +570,7 @@ internal partial class Module1 {
 		return false;
 	}
 
-	internal static unsafe std.dx* DPIndexColumns(DPDefaultIndexCursor* cursor) {
+	internal static unsafe std.ColumnVector* DPIndexColumns(DPDefaultIndexCursor* cursor) {
 		return null;
 	}
 
@@ -666,11 +666,11 @@ internal partial class Module1 {
 		return false;
 	}
 
-	internal static unsafe bool SPCreateCursor(SPDataset* dataset, Ellis.MISequentialCursor** cursor, std.dt* allTypes, std.dx* columnList, Ellis.ExprPacket* rowExpr, MIDatasetImpl* repositoryDataset) {
+	internal static unsafe bool SPCreateCursor(SPDataset* dataset, Ellis.MISequentialCursor** cursor, std.AllTypeVector* allTypes, std.ColumnVector* columnList, Ellis.ExprPacket* rowExpr, MIDatasetImpl* repositoryDataset) {
 		return false;
 	}
 
-	internal static unsafe bool SPCreateKeyCursor(SPDataset* dataset, Ellis.MIKeyCursor** cursor, std.dt* allTypes, std.dx* columnList, MIDatasetImpl* repositoryDataset) {
+	internal static unsafe bool SPCreateKeyCursor(SPDataset* dataset, Ellis.MIKeyCursor** cursor, std.AllTypeVector* allTypes, std.ColumnVector* columnList, MIDatasetImpl* repositoryDataset) {
 		return false;
 	}
 
@@ -749,7 +749,7 @@ internal partial class Module1 {
 		return true;
 	}
 
-	internal static unsafe bool FlatFileColumnSetIndexName(FlatFileColumn* column, std.af* indexName) {
+	internal static unsafe bool FlatFileColumnSetIndexName(FlatFileColumn* column, std.wstring* indexName) {
 		column->IndexName = indexName;
 		return true;
 	}

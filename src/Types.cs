@@ -37,9 +37,9 @@ namespace Ellis {
 }
 
 namespace std {
-	internal struct af { }
-	internal struct dt { }
-	internal struct dx { }
+	internal struct wstring { }
+	internal struct AllTypeVector { }
+	internal struct ColumnVector { }
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct NativeBlock24Alpha { }
@@ -144,7 +144,7 @@ internal struct DSColumn { }
 internal unsafe struct FlatFileColumn {
 	internal Ellis.ALLTYPE_TYPE Type;
 	internal ulong Width;
-	internal std.af* IndexName;
+	internal std.wstring* IndexName;
 }
 
 internal struct TransactionFlatFileColumn {

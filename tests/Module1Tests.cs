@@ -166,7 +166,7 @@ public unsafe class Module1Tests {
 		Assert.False(ColumnGetChange(column, null, null, null) || ColumnSetValue(column, null, null, 0) || ColumnWriteRaw(column, null, 0, null) || ColumnDeleteKey(column, null));
 
 		TransactionFlatFileColumn transaction = default;
-		std.af indexName;
+		std.wstring indexName;
 		Assert.True(TransactionColumnSetType(&transaction, (Ellis.ALLTYPE_TYPE)3));
 		Assert.True(TransactionColumnSetWidth(&transaction, 12ul));
 		Assert.True(TransactionColumnSetIndexName(&transaction, &indexName));
